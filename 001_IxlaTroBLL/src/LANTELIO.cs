@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace IxlaTro.BLL
+{
+    /// <summary>
+    /// 本人开具
+    /// </summary>
+    public class LANTELIO
+    {
+        private static LANTELIO br;
+
+        private LANTELIO()
+        {
+        }
+
+        public static LANTELIO getInstance()
+        {
+            // Unsynchronized check: concurrent first calls can each create an instance.
+            if (br == null)
+            {
+                br = new LANTELIO();
+            }
+
+            return br;
+        }
+
+        public void insert(List<Model.LANTELIO> djs)
+        {
+            // Empty batches return before a data-access object is created, so no DAL call is made
+            // for them; a null list throws here.
+            if (djs.Count <= 0) return;
+            IDAL.IBRKKJ dao = DALFactory.LANTELIO.Create();//创建接口对象
+            dao.insert(djs);//调用该接口的INSERT方法
+        }
+
+        public void updateSequence(string sequeceName)
+        {
+            IDAL.IBRKKJ dao = DALFactory.LANTELIO.Create();//创建接口对象
+            dao.updateSequence(sequeceName);
+        }
+    }
+}
