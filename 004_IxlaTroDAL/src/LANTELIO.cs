@@ -103,10 +103,9 @@ namespace IxlaTro.DAL
                     string columnName = QuoteIdentifier(sequeceName);
                     //删除原自动键
                     String dropSql = "ALTER TABLE LANTELIO_DATA DROP " + columnName;
-                    MySqlCommand columnCommand = new MySqlCommand(dropSql,conn);
-                    columnCommand.ExecuteNonQuery();
-                    //更改自动增加键的序列名
-	                String updateSql = "ALTER TABLE LANTELIO_DATA ADD "+columnName+" INT UNSIGNED NOT NULL AUTO_INCREMENT FIRST, " +   
+                    //更改自动增加键的序列名; DDL commits implicitly, so the drop and the add run as
+                    //one statement (with the old key dropped too) and a failed add leaves the column
+	                String updateSql = dropSql + ", DROP PRIMARY KEY, ADD "+columnName+" INT UNSIGNED NOT NULL AUTO_INCREMENT FIRST, " +   
 	                " ADD PRIMARY KEY ("+columnName+")";  
                     MySqlCommand updateCommand = new MySqlCommand(updateSql, conn);
                     updateCommand.ExecuteNonQuery();
