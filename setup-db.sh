@@ -16,4 +16,4 @@ service mariadb start
 mariadb -e "CREATE DATABASE IF NOT EXISTS \`$db\`;
 CREATE USER IF NOT EXISTS '$user'@'localhost' IDENTIFIED BY '$password';
 GRANT ALL ON \`$db\`.* TO '$user'@'localhost';"
-mariadb "$db" < 004_IxlaTroDAL/LANTELIO_DATA.sql
+mariadb "$db" < IxlaTro.DAL/LANTELIO_DATA.sql
