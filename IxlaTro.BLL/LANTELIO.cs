@@ -31,13 +31,13 @@ namespace IxlaTro.BLL
             // Empty batches return before a data-access object is created, so no DAL call is made
             // for them; a null list throws here.
             if (djs.Count <= 0) return;
-            IDAL.IBRKKJ dao = DALFactory.LANTELIO.Create();//创建接口对象
+            IDAL.ILANTELIO dao = DALFactory.LANTELIO.Create();//创建接口对象
             dao.insert(djs);//调用该接口的INSERT方法
         }
 
         public void updateSequence(string sequeceName)
         {
-            IDAL.IBRKKJ dao = DALFactory.LANTELIO.Create();//创建接口对象
+            IDAL.ILANTELIO dao = DALFactory.LANTELIO.Create();//创建接口对象
             dao.updateSequence(sequeceName);
         }
     }

@@ -5,7 +5,7 @@ using IxlaTro.Model;
 using System.Collections.Generic;
 namespace IxlaTro.DAL
 {
-    public class LANTELIO : IBRKKJ
+    public class LANTELIO : ILANTELIO
     {
         #region 字段
         private const string TABLE_NAME = "LANTELIO_DATA";

@@ -6,13 +6,13 @@ namespace IxlaTro.DALFactory
 {
     public class LANTELIO
     {
-        public static IBRKKJ Create()
+        public static ILANTELIO Create()
         {
             string ConnStr = ConfigurationManager.AppSettings["mysqlDAL"];
             string Path = ConnStr + ".LANTELIO";
             // The appSetting names both the assembly to load and the namespace of the type
             // created.
-            return (IBRKKJ)Assembly.Load(ConnStr).CreateInstance(Path);
+            return (ILANTELIO)Assembly.Load(ConnStr).CreateInstance(Path);
         }
     }
 }

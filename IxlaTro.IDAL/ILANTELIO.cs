@@ -5,7 +5,7 @@ namespace IxlaTro.IDAL
     /// <summary>
     /// 数据访问接口，由 appSettings mysqlDAL 指定的程序集实现
     /// </summary>
-    public interface IBRKKJ
+    public interface ILANTELIO
     {
         /// <summary>
         /// 插入多条数据
