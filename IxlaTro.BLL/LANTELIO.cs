@@ -9,7 +9,7 @@ namespace IxlaTro.BLL
     /// </summary>
     public class LANTELIO
     {
-        private static LANTELIO br;
+        private static LANTELIO instance;
 
         private LANTELIO()
         {
@@ -18,21 +18,21 @@ namespace IxlaTro.BLL
         public static LANTELIO getInstance()
         {
             // Unsynchronized check: concurrent first calls can each create an instance.
-            if (br == null)
+            if (instance == null)
             {
-                br = new LANTELIO();
+                instance = new LANTELIO();
             }
 
-            return br;
+            return instance;
         }
 
-        public void insert(List<Model.LANTELIO> djs)
+        public void insert(List<Model.LANTELIO> readings)
         {
             // Empty batches return before a data-access object is created, so no DAL call is made
             // for them; a null list throws here.
-            if (djs.Count <= 0) return;
+            if (readings.Count <= 0) return;
             IDAL.ILANTELIO dao = DALFactory.LANTELIO.Create();//创建接口对象
-            dao.insert(djs);//调用该接口的INSERT方法
+            dao.insert(readings);//调用该接口的INSERT方法
         }
 
         public void updateSequence(string sequeceName)

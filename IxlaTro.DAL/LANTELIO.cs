@@ -27,7 +27,7 @@ namespace IxlaTro.DAL
         /// The column list and the parameter list must stay in the same order, because the values
         /// are matched to columns by position.
         /// </summary>
-        private const string SQL_INSERT_KKJ = "INSERT INTO " + TABLE_NAME +
+        private const string SQL_INSERT_READING = "INSERT INTO " + TABLE_NAME +
             " (" + COLUMN_DEVCODE + ", " + COLUMN_LOGTIME + ", " + COLUMN_CELL + ", " + COLUMN_LONGITUDE + ", " + COLUMN_LATITUDE + ", " + COLUMN_UPTIME + ") VALUES " +
              " (" + PARM_DEVCODE + ", " + PARM_LOGTIME + ", " + PARM_CELL + ", " + PARM_LONGITUDE + ", " + PARM_LATITUDE + ", " + PARM_UPTIME + ")";
         /// <summary>
@@ -42,8 +42,8 @@ namespace IxlaTro.DAL
         /// <summary>
         /// 插入多条数据
         /// </summary>
-        /// <param name="kkjs"></param>
-        public void insert(List<Model.LANTELIO> kkjs)
+        /// <param name="readings"></param>
+        public void insert(List<Model.LANTELIO> readings)
         {
             // tx stays null if Open or BeginTransaction throws, so the catch only rolls back a
             // transaction that was actually started.
@@ -54,19 +54,19 @@ namespace IxlaTro.DAL
                 {
                     conn.Open();
                     tx = conn.BeginTransaction();
-                    foreach (Model.LANTELIO kkj in kkjs)
+                    foreach (Model.LANTELIO reading in readings)
                     {
                         // A single record without a device code aborts the whole batch. The rows
                         // inserted before it are rolled back and the exception is rethrown.
-                        if (string.IsNullOrEmpty(kkj.DEVCODE))
+                        if (string.IsNullOrEmpty(reading.DEVCODE))
                         {
                             throw new Exception("设备ID为空！");
                         }
                         // Builds a new parameter array for every record, so each command gets its
                         // own parameter objects.
                         MySqlParameter[] parms = GetAdapterParameters();
-                        SetAdapterParameters(parms, kkj);
-                        MySqlCommand command = new MySqlCommand(SQL_INSERT_KKJ, conn);
+                        SetAdapterParameters(parms, reading);
+                        MySqlCommand command = new MySqlCommand(SQL_INSERT_READING, conn);
                         foreach (MySqlParameter parm in parms)
                         {
                             command.Parameters.Add(parm);
@@ -157,25 +157,25 @@ namespace IxlaTro.DAL
         /// 设置参数集合
         /// </summary>
         /// <param name="parms"></param>
-        /// <param name="kkj"></param>
-        private void SetAdapterParameters(MySqlParameter[] parms, Model.LANTELIO kkj)
+        /// <param name="reading"></param>
+        private void SetAdapterParameters(MySqlParameter[] parms, Model.LANTELIO reading)
         {
             // These indexes must match the order of the array built in GetAdapterParameters: 0
             // device code, 1 log time, 2 cell, 3 longitude, 4 latitude, 5 upload time.
-            parms[0].Value = kkj.DEVCODE;
-            parms[1].Value = kkj.LOGTIME;
+            parms[0].Value = reading.DEVCODE;
+            parms[1].Value = reading.LOGTIME;
             // A null cell is written as SQL NULL.
-            if (kkj.CELL != null)
+            if (reading.CELL != null)
             {
-                parms[2].Value = kkj.CELL;
+                parms[2].Value = reading.CELL;
             }
             else
             {
                 parms[2].Value = DBNull.Value;
             }
-            parms[3].Value = kkj.LONGITUDE;
-            parms[4].Value = kkj.LATITUDE;
-            parms[5].Value = kkj.UPTIME;
+            parms[3].Value = reading.LONGITUDE;
+            parms[4].Value = reading.LATITUDE;
+            parms[5].Value = reading.UPTIME;
         }
         #endregion
     }

@@ -10,8 +10,8 @@ namespace IxlaTro.IDAL
         /// <summary>
         /// 插入多条数据
         /// </summary>
-        /// <param name="kkjs"></param>
-        void insert(List<Model.LANTELIO> kkjs);
+        /// <param name="readings"></param>
+        void insert(List<Model.LANTELIO> readings);
 
         /// <summary>
         /// 更新自动增加键的名称

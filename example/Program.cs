@@ -12,24 +12,24 @@ namespace IxlaTro.Example
     {
         static int Main(string[] args)
         {
-            List<Model.LANTELIO> djs = new List<Model.LANTELIO>();
+            List<Model.LANTELIO> readings = new List<Model.LANTELIO>();
             DateTime upTime = DateTime.Now;
             string line;
             while ((line = Console.ReadLine()) != null)
             {
                 string[] fields = line.Split(',');
-                Model.LANTELIO dj = new Model.LANTELIO();
-                dj.DEVCODE = fields[0];
-                dj.LOGTIME = DateTime.Parse(fields[1], CultureInfo.InvariantCulture);
-                dj.CELL = int.Parse(fields[2], CultureInfo.InvariantCulture);
-                dj.LONGITUDE = float.Parse(fields[3], CultureInfo.InvariantCulture);
-                dj.LATITUDE = float.Parse(fields[4], CultureInfo.InvariantCulture);
-                dj.UPTIME = upTime;
-                djs.Add(dj);
+                Model.LANTELIO reading = new Model.LANTELIO();
+                reading.DEVCODE = fields[0];
+                reading.LOGTIME = DateTime.Parse(fields[1], CultureInfo.InvariantCulture);
+                reading.CELL = int.Parse(fields[2], CultureInfo.InvariantCulture);
+                reading.LONGITUDE = float.Parse(fields[3], CultureInfo.InvariantCulture);
+                reading.LATITUDE = float.Parse(fields[4], CultureInfo.InvariantCulture);
+                reading.UPTIME = upTime;
+                readings.Add(reading);
             }
             try
             {
-                BLL.LANTELIO.getInstance().insert(djs);
+                BLL.LANTELIO.getInstance().insert(readings);
                 if (args.Length > 0)
                 {
                     BLL.LANTELIO.getInstance().updateSequence(args[0]);

@@ -18,14 +18,14 @@ namespace IxlaTro.Tests
 
         private static Model.LANTELIO Reading(string devCode, int minute)
         {
-            Model.LANTELIO dj = new Model.LANTELIO();
-            dj.DEVCODE = devCode;
-            dj.LOGTIME = new DateTime(2026, 12, 1, 8, minute, 0);
-            dj.CELL = minute + 1;
-            dj.LONGITUDE = 120.5f + minute;
-            dj.LATITUDE = 30.25f + minute;
-            dj.UPTIME = new DateTime(2026, 12, 2, 9, minute, 30);
-            return dj;
+            Model.LANTELIO reading = new Model.LANTELIO();
+            reading.DEVCODE = devCode;
+            reading.LOGTIME = new DateTime(2026, 12, 1, 8, minute, 0);
+            reading.CELL = minute + 1;
+            reading.LONGITUDE = 120.5f + minute;
+            reading.LATITUDE = 30.25f + minute;
+            reading.UPTIME = new DateTime(2026, 12, 2, 9, minute, 30);
+            return reading;
         }
 
         private static void Execute(string sql, string devCode)
