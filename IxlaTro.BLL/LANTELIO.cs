@@ -35,10 +35,10 @@ namespace IxlaTro.BLL
             dao.insert(readings);//调用该接口的INSERT方法
         }
 
-        public void updateSequence(string sequeceName)
+        public void updateSequence(string sequenceName)
         {
             IDAL.ILANTELIO dao = DALFactory.LANTELIO.Create();//创建接口对象
-            dao.updateSequence(sequeceName);
+            dao.updateSequence(sequenceName);
         }
     }
 }

@@ -90,8 +90,8 @@ namespace IxlaTro.DAL
         /// <summary>
         /// 更新自动增加键的名称
         /// </summary>
-        /// <param name="sequeceName"></param>
-        public void updateSequence(string sequeceName)
+        /// <param name="sequenceName"></param>
+        public void updateSequence(string sequenceName)
         {
             MySqlTransaction tx = null;
             using (MySqlConnection conn = new MySqlConnection(ConnectionStringOrderDistributedTransaction))
@@ -100,7 +100,7 @@ namespace IxlaTro.DAL
                 {
                     conn.Open();
                     tx = conn.BeginTransaction();
-                    string columnName = QuoteIdentifier(sequeceName);
+                    string columnName = QuoteIdentifier(sequenceName);
                     //删除原自动键
                     String dropSql = "ALTER TABLE LANTELIO_DATA DROP " + columnName;
                     //更改自动增加键的序列名; DDL commits implicitly, so the drop and the add run as

@@ -16,7 +16,7 @@ namespace IxlaTro.IDAL
         /// <summary>
         /// 更新自动增加键的名称
         /// </summary>
-        /// <param name="sequeceName"></param>
-        void updateSequence(string sequeceName);
+        /// <param name="sequenceName"></param>
+        void updateSequence(string sequenceName);
     }
 }
