@@ -34,7 +34,7 @@ namespace IxlaTro.DAL
         /// Read once from the appSettings key MySqlConnString and shared by every method in this
         /// class.
         /// </summary>
-        public static readonly string ConnectionStringOrderDistributedTransaction = System.Configuration.ConfigurationSettings.AppSettings["MySqlConnString"];
+        public static readonly string ConnectionString = System.Configuration.ConfigurationSettings.AppSettings["MySqlConnString"];
         #endregion
 
         #region 成员方法
@@ -48,7 +48,7 @@ namespace IxlaTro.DAL
             // tx stays null if Open or BeginTransaction throws, so the catch only rolls back a
             // transaction that was actually started.
             MySqlTransaction tx = null;
-            using (MySqlConnection conn = new MySqlConnection(ConnectionStringOrderDistributedTransaction))
+            using (MySqlConnection conn = new MySqlConnection(ConnectionString))
             {
                 try
                 {
@@ -94,7 +94,7 @@ namespace IxlaTro.DAL
         public void updateSequence(string sequenceName)
         {
             MySqlTransaction tx = null;
-            using (MySqlConnection conn = new MySqlConnection(ConnectionStringOrderDistributedTransaction))
+            using (MySqlConnection conn = new MySqlConnection(ConnectionString))
             {
                 try
                 {

@@ -30,7 +30,7 @@ namespace IxlaTro.Tests
 
         private static void Execute(string sql, string devCode)
         {
-            using (MySqlConnection conn = new MySqlConnection(DAL.LANTELIO.ConnectionStringOrderDistributedTransaction))
+            using (MySqlConnection conn = new MySqlConnection(DAL.LANTELIO.ConnectionString))
             {
                 conn.Open();
                 MySqlCommand command = new MySqlCommand(sql, conn);
@@ -42,7 +42,7 @@ namespace IxlaTro.Tests
         private static List<object[]> Rows(string columns)
         {
             List<object[]> rows = new List<object[]>();
-            using (MySqlConnection conn = new MySqlConnection(DAL.LANTELIO.ConnectionStringOrderDistributedTransaction))
+            using (MySqlConnection conn = new MySqlConnection(DAL.LANTELIO.ConnectionString))
             {
                 conn.Open();
                 MySqlCommand command = new MySqlCommand("SELECT " + columns + " FROM LANTELIO_DATA ORDER BY DBID", conn);
