@@ -8,11 +8,11 @@ namespace IxlaTro.DALFactory
     {
         public static ILANTELIO Create()
         {
-            string ConnStr = ConfigurationManager.AppSettings["mysqlDAL"];
-            string Path = ConnStr + ".LANTELIO";
+            string AssemblyName = ConfigurationManager.AppSettings["mysqlDAL"];
+            string ClassName = AssemblyName + ".LANTELIO";
             // The appSetting names both the assembly to load and the namespace of the type
             // created.
-            return (ILANTELIO)Assembly.Load(ConnStr).CreateInstance(Path);
+            return (ILANTELIO)Assembly.Load(AssemblyName).CreateInstance(ClassName);
         }
     }
 }
