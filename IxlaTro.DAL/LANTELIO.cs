@@ -138,10 +138,7 @@ namespace IxlaTro.DAL
         /// <returns></returns>
         private static MySqlParameter[] GetAdapterParameters()
         {
-            MySqlParameter[] MySqlParms= null;
-            if (MySqlParms == null)
-            {
-                MySqlParms= new MySqlParameter[]
+            return new MySqlParameter[]
 				{
 					new MySqlParameter(PARM_DEVCODE, MySqlDbType.VarChar,255),
 					new MySqlParameter(PARM_LOGTIME, MySqlDbType.DateTime),
@@ -150,8 +147,6 @@ namespace IxlaTro.DAL
 					new MySqlParameter(PARM_LATITUDE, MySqlDbType.Float,20),
 					new MySqlParameter(PARM_UPTIME, MySqlDbType.DateTime)
 				};
-            }
-            return MySqlParms;
         }
         /// <summary>
         /// 设置参数集合
